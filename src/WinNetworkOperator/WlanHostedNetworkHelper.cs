@@ -72,8 +72,8 @@ namespace WinNetworkOperator
 
         public static async Task<NetworkOperatorTetheringOperationResult> StopWiFi()
         {
-            // Stays null when tethering was already off, so callers cannot tell "nothing to stop"
-            // from a failure.
+            // Stays null when tethering was already off, so the result alone does not tell
+            // "nothing to stop" from a failure.
             NetworkOperatorTetheringOperationResult operationResult = null;
             try
             {

@@ -41,10 +41,11 @@ namespace welleDex
             {
                 var operationTetheringOperationResult =  WlanHostedNetworkHelper.StopWiFi();
 
-                // Tethering that was already off yields a null result, so this returns false even
-                // though the hotspot is stopped.
-                return operationTetheringOperationResult.Result != null && operationTetheringOperationResult.Result.Status ==
-                       TetheringOperationStatus.Success;
+                // Tethering that was already off yields a null result; it counts as stopped when a
+                // manager exists and the hotspot is off.
+                return operationTetheringOperationResult.Result != null ? operationTetheringOperationResult.Result.Status ==
+                       TetheringOperationStatus.Success
+                    : WlanHostedNetworkHelper.NetworkOperatorTetheringManager != null && !GetWiFiStatus();
             }
             catch (Exception ex)
             {
