@@ -43,6 +43,7 @@ namespace Hotspot.Tests
 
             Assert.True(_wiFiManager.StopShareWiFi());
             Assert.False(WiFiManager.GetWiFiStatus());
+            Assert.True(_wiFiManager.StopShareWiFi());
         }
 
         [Fact]
