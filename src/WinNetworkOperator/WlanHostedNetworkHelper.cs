@@ -28,8 +28,7 @@ namespace WinNetworkOperator
                     // still be created.
                     if (connectionProfile == null)
                     {
-                        connectionProfile = (from x in NetworkInformation.GetConnectionProfiles()
-                            select x).FirstOrDefault<ConnectionProfile>();
+                        connectionProfile = NetworkInformation.GetConnectionProfiles().FirstOrDefault();
                     }
                     if (connectionProfile != null)
                     {
