@@ -19,12 +19,12 @@ namespace welleDex
                 // Reading Result blocks the calling thread until the operation finishes; on a
                 // thread with a synchronization context whose continuation needs that same thread,
                 // this can deadlock.
-                var operationTetheringOperationResult =  WlanHostedNetworkHelper.StartWiFi(ssid, pass);
+                var operationTask = WlanHostedNetworkHelper.StartWiFi(ssid, pass);
 
                 // A null result means no manager was available or the helper caught an exception,
                 // and is reported as false.
-                return operationTetheringOperationResult.Result != null &&
-                       operationTetheringOperationResult.Result.Status ==
+                return operationTask.Result != null &&
+                       operationTask.Result.Status ==
                        TetheringOperationStatus.Success;
             }
             catch (Exception ex)
@@ -39,11 +39,11 @@ namespace welleDex
         {
             try
             {
-                var operationTetheringOperationResult =  WlanHostedNetworkHelper.StopWiFi();
+                var operationTask = WlanHostedNetworkHelper.StopWiFi();
 
                 // Tethering that was already off yields a null result; it counts as stopped when a
                 // manager exists and the hotspot is off.
-                return operationTetheringOperationResult.Result != null ? operationTetheringOperationResult.Result.Status ==
+                return operationTask.Result != null ? operationTask.Result.Status ==
                        TetheringOperationStatus.Success
                     : WlanHostedNetworkHelper.NetworkOperatorTetheringManager != null && !GetWiFiStatus();
             }
